@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback type with no parameters and no return value.
+/// </summary>
+public delegate void AnimComplete();
