@@ -794,7 +794,7 @@ namespace Graphs
 	}
 
 	//обертка для графа - данные ребра имеют тип Object
-	public class Graph<T> : Graph<T, Object> where T : IEquatable<T>
+	public class Graph<T> : Graph<T, System.Object> where T : IEquatable<T>
 	{
 		public Graph(bool directed, bool allowsReflexivity) : base(directed, allowsReflexivity) { }
 		public Graph(bool directed) : base(directed) { }
