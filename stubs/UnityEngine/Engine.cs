@@ -120,13 +120,11 @@ namespace UnityEngine
 			Send(script, "Start");
 		}
 
+		// Every script has had its Start before the first input reaches any of them.
 		static void SendToObject(GameObject go, string method)
 		{
-			foreach (var script in go.GetComponents<MonoBehaviour>())
-			{
-				Begin(script);
-				Send(script, method);
-			}
+			foreach (var script in Scripts()) Begin(script);
+			foreach (var script in go.GetComponents<MonoBehaviour>()) Send(script, method);
 		}
 
 		// Calls a script's message method, private ones too, as Unity does. An exception is
