@@ -63,7 +63,7 @@ namespace UnityEngine
 			Time.now += Time.fixedDeltaTime * Time.timeScale;
 			Time.realNow += Time.fixedDeltaTime;
 			foreach (var script in Scripts()) Begin(script);
-			foreach (var script in Scripts()) if (script.started) Send(script, "Update");
+			foreach (var script in Scripts()) if (script.started && script.gameObject.activeInHierarchy) Send(script, "Update");
 			Resume(false);
 			foreach (var go in ActiveObjects)
 			{
