@@ -45,11 +45,12 @@ public static class Scenes {
 		foreach(string side in new[] { "top", "bottom", "left", "right" }) Make("bounce-" + side, 0, 0);
 	}
 
-	static void Text(string name, float x, float y, string text, params Type[] components) {
+	static GameObject Text(string name, float x, float y, string text, params Type[] components) {
 		GameObject go = Make(name, x, y, components);
 		TextMesh mesh = go.AddComponent<TextMesh>();
 		mesh.text = text;
 		mesh.color = nodeColor;
+		return go;
 	}
 
 	static void StartScene() {
@@ -67,8 +68,7 @@ public static class Scenes {
 		GameObject camera = MainCamera(typeof(AudioSource), typeof(AudioSource), typeof(Game), typeof(Adv), typeof(HradwareEvents));
 		camera.GetComponent<Game>().clipStorage = Clips("music", 3);
 		camera.GetComponent<Game>().clipStorageDrop = Clips("drop", 3);
-		Text("Attempt", -8, 4.5f, "", typeof(Halo));
-		GameObject.Find("Attempt").GetComponent<Halo>().enabled = false;
+		Text("Attempt", -8, 4.5f, "", typeof(Halo)).GetComponent<Halo>().enabled = false;
 		Bounces();
 		Make("MenuCircle", 0, 0, typeof(SpriteRenderer), typeof(AudioSource), typeof(AudioSource), typeof(GameMenuCircle))
 			.GetComponent<SpriteRenderer>().color = new Color32(52, 52, 52, 164);
@@ -82,8 +82,7 @@ public static class Scenes {
 		}
 		string[] items = { "MenuMenu", "Menu", "MenuNew", "New", "MenuReload", "Reload", "MenuStayHere", "Stay here", "MenuChangeLevel", "Play" };
 		for(int i = 0; i < items.Length; i += 2) {
-			Text(items[i], 0, -8, items[i + 1], typeof(LineRenderer), typeof(AudioSource), typeof(GameMenuText));
-			GameObject item = GameObject.Find(items[i]);
+			GameObject item = Text(items[i], 0, -8, items[i + 1], typeof(LineRenderer), typeof(AudioSource), typeof(GameMenuText));
 			item.transform.position = new Vector3(0, -8, -2);
 			item.GetComponent<LineRenderer>().enabled = false;
 		}

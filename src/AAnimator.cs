@@ -47,7 +47,7 @@ public class AAnimator : MonoBehaviour {
 				animations.Remove(a);
 				continue;
 			}
-			float t = a.seconds > 0 ? (Time.time - a.start) / a.seconds : 1;
+			float t = (Time.time - a.start) / a.seconds;
 			bool done = t >= 1;
 			if(a.type == TypeAnim.position)
 				a.target.transform.position = done ? a.to : Vector3.Lerp(a.from, a.to, t);
