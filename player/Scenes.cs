@@ -86,13 +86,13 @@ public static class Scenes {
 			item.transform.position = new Vector3(0, -8, -2);
 			item.GetComponent<LineRenderer>().enabled = false;
 		}
-		Make("Complete", 25, 0);
-		Make("NewLevelOpened", -25, 25);
+		Transform complete = Make("Complete", 25, 0).transform;
+		Transform newLevelOpened = Make("NewLevelOpened", -25, 25).transform;
 		Make("AttemptFinish", 0, -25);
-		Text("Bonus", 25, 1, "");
-		Text("YourBonus", 25, 0, "");
-		Text("NextLevelIn", 25, -1, "");
-		Text("CongratNewLevelName", -25, 25, "");
+		Text("Bonus", 25, 1, "").transform.parent = complete;
+		Text("YourBonus", 25, 0, "").transform.parent = complete;
+		Text("NextLevelIn", 25, -1, "").transform.parent = complete;
+		Text("CongratNewLevelName", -25, 25, "").transform.parent = newLevelOpened;
 		Make("Sorry", 0, 0, typeof(AudioSource), typeof(AudioSource));
 		Make("Congrat", 0, 0, typeof(AudioSource));
 	}

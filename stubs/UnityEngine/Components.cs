@@ -22,9 +22,25 @@ namespace UnityEngine
 		internal virtual void OnCloned() { }
 	}
 
+	// A child's position is its parent's plus its own offset, so it moves with the parent.
 	public class Transform : Component
 	{
-		public Vector3 position;
+		Vector3 offset;
+		Transform parentTransform;
+
+		public Vector3 position
+		{
+			get { return parentTransform == null ? offset : parentTransform.position + offset; }
+			set { offset = parentTransform == null ? value : value - parentTransform.position; }
+		}
+
+		// As in Unity, a new parent keeps the child where it is.
+		public Transform parent
+		{
+			get { return parentTransform; }
+			set { Vector3 world = position; parentTransform = value; position = world; }
+		}
+
 		public Vector3 localScale = new Vector3(1, 1, 1);
 	}
 
