@@ -531,7 +531,7 @@ public class Game : MonoBehaviour {
                 {
                     audios[0].PlayDelayed(0.5f);
                     audios[1].PlayDelayed(0.75f);
-                    audios[0].PlayDelayed(1.25f);
+                    StartCoroutine(Timer.Start(1.25f, () => audios[0].Play()));
                 }
                 // The round restarts from a coroutine so that the failure panel can stay on screen
                 // while Update keeps running.
@@ -706,7 +706,7 @@ public class Game : MonoBehaviour {
         {
             bonusTotal += this.game.BonusForComplete;
         }
-        else if (bonusTotal >= 1500)
+        else if (level == 4 && bonusTotal >= 1500)
         {
             bonusTotal += this.game.BonusForComplete;    
         }

@@ -426,7 +426,7 @@ public class Main : MonoBehaviour {
                     // them apart. It is negative when they are farther apart, which pulls them
                     // together.
                     float stretch = spacing - toNodeForce.magnitude;
-                    force += (toNodeForce.normalized * (stiffness * stretch * -0.5f));
+                    force += (toNodeForce.normalized * (stiffness * stretch * 0.5f));
                 }
                 
                 // Countracts centrifugal force.

@@ -28,9 +28,9 @@ public static class SaveLoad
 
 		BinaryFormatter bf = new BinaryFormatter();
 		//Application.persistentDataPath - кроссплатформенный путь к файлу
-		FileStream file = File.Create (SaveDirectory + "/player.bytes");
-		bf.Serialize(file, SaveLoad.savedGames);
-		file.Close();
+		using (FileStream file = File.Create (SaveDirectory + "/player.bytes")) {
+			bf.Serialize(file, SaveLoad.savedGames);
+		}
 	}
 
 	//загрузить savedGames из файла
@@ -46,9 +46,9 @@ public static class SaveLoad
 		if (File.Exists (SaveDirectory + "/player.bytes")) 
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
-			FileStream file = File.Open (SaveDirectory + "/player.bytes", FileMode.Open);
-			SaveLoad.savedGames = (List<GameSer>)bf.Deserialize (file);
-			file.Close ();
+			using (FileStream file = File.Open (SaveDirectory + "/player.bytes", FileMode.Open)) {
+				SaveLoad.savedGames = (List<GameSer>)bf.Deserialize (file);
+			}
 		}
 	}
 
@@ -68,9 +68,9 @@ public static class SaveLoad
 		if (File.Exists (pathToFile)) 
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
-			FileStream file = File.Open (pathToFile, FileMode.Open);
-			SaveLoad.savedGames = (List<GameSer>)bf.Deserialize (file);
-			file.Close ();
+			using (FileStream file = File.Open (pathToFile, FileMode.Open)) {
+				SaveLoad.savedGames = (List<GameSer>)bf.Deserialize (file);
+			}
 		}
 	}
 

@@ -19,6 +19,7 @@ public class JobTests : Harness {
 		Main main = Find("Main Camera").GetComponent<Main>();
 		Assert.Equal(circles, main.graph.Nodes.ToArray());
 		Assert.Equal(12, main.graph.Edges.Count());
+		Assert.Equal(new[] { "0", "2", "6" }, main.graph.GetNodesTo("1").OrderBy(n => n));
 		Vector3[] before = circles.Select(Position).ToArray();
 		Frames(1);
 		for(int i = 0; i < circles.Length; i++) {

@@ -24,6 +24,37 @@ public class RuleTests : Harness {
 	}
 
 	[Fact]
+	public void DirectedEdgesCountForBothEndsInColouring() {
+		Graph<string, string> graph = null;
+		foreach(var (edges, chromatic) in new[] { ("0-1 1-2 2-0", 3), ("0-1 2-3", 2), ("0-1 0-2 3-0 1-2", 3) }) {
+			graph = new Graph<string, string>();
+			for(int i = 0; i < 4; i++) graph.Add(i.ToString());
+			foreach(string e in edges.Split(' ')) graph.AddEdge(e.Split('-')[0], e.Split('-')[1], e);
+			Assert.Equal(chromatic, graph.Coloring());
+			Assert.All(graph.Edges, e => Assert.NotEqual(graph.getColor(e.Start), graph.getColor(e.End)));
+		}
+		graph.setColorUser("0", 1);
+		Assert.Equal("0", graph.setColorUser("1", 1));
+	}
+
+	[Fact]
+	public void ColouringAndUserColoursFollowRemovedEdgesNodesAndClear() {
+		Graph<string, string> graph = Build(3, "0-1", "1-2", "2-0");
+		Assert.Equal(3, graph.Coloring());
+		Assert.True(graph.RemoveEdge("0", "2"));
+		Assert.Equal(2, graph.Coloring());
+		Assert.True(graph.Remove("1"));
+		Assert.Equal(1, graph.Coloring());
+		graph.Add("1");
+		graph.setColorUser("1", 1);
+		Assert.Equal(new[] { "0", "2" }, graph.GetColoredNodesByColorUser(0));
+		graph.Clear();
+		graph.Add("2");
+		graph.setColorUser("2", 1);
+		Assert.Empty(graph.GetColoredNodesByColorUser(0));
+	}
+
+	[Fact]
 	public void UserColoursRefuseANeighboursColourOnly() {
 		Graph<string, string> graph = Build(3, "0-1");
 		Assert.Equal("0", graph.setColorUser("0", 2));

@@ -257,7 +257,7 @@ namespace Graphs
 			//если цвет !0
 			if (color > 0)
 			{
-				foreach (var n in this.GetNodesFrom(node)) //прибегаем от каждого связанного с ним узла
+				foreach (var n in this.GetNodesTo(node)) //прибегаем от каждого связанного с ним узла
 				{
 					//если цвет n совпадет с color, то, значит, ошибка - вернем эту вершину
 					if (this.getColorUser(n) == color)
@@ -288,8 +288,14 @@ namespace Graphs
 				return this.chromatic;
 			}
 
+			//сбрасываем цвета прошлой раскраски
+			for (int c = 0; c < this.colors.Count (); c++) {
+				this.colors [c] = new ColorNode<T> (this.colors [c].Node, 0);
+			}
+
 			//100 раз используем жадный алгоритм
 			int LowCount = 100; //LowCount - минимальное количество цветов, при раскраске за 100 итераций
+			System.Random r = new System.Random ();
 			for (int el = 0; el < 100; el++) {
 
 				int maxColorCount = 1; //наибольший цвет цвет
@@ -300,7 +306,6 @@ namespace Graphs
 					List<ColorNode<T>>box = this.GetColorsByColor (0).ToList();
 
 					//определяем рандомный нераскрашенный узел
-					System.Random r = new System.Random ();
 					int randomNode = r.Next (0, box.Count);
 
 					//по умолчанию самый первый цвет присвоим первому узлу
@@ -409,7 +414,7 @@ namespace Graphs
 					if (numIndex > -1) { //если такие найдем
 						bool fl = true;
 						//и среди связанных с ней вершин ни одна не раскрашина в цвет newCount
-						foreach (var cInside in this.GetNodesFrom(c).ToList()) {
+						foreach (var cInside in this.GetNodesTo(c).ToList()) {
 							ColorNode<T> nInside = new ColorNode<T> (cInside, newCount);
 							int numIndexInside = this.colors.IndexOf (nInside);
 							if (numIndexInside > -1) {
@@ -428,7 +433,7 @@ namespace Graphs
 				//для вершин без цвета, переберем несвязанные с ними вершины
 				foreach (var c in this.GetColorsByColor(0).ToList()) {
 					bool fl = true;
-					foreach (var cInside in this.GetNodesFrom(c.Node).ToList()) {
+					foreach (var cInside in this.GetNodesTo(c.Node).ToList()) {
 						ColorNode<T> nInside = new ColorNode<T> (cInside, newCount);
 						int numIndexInside = this.colors.IndexOf (nInside);
 						if (numIndexInside > -1) {
@@ -452,7 +457,7 @@ namespace Graphs
 					foreach (var cc in this.GetColorsByColor(newCount).ToList()) {
 						for (int j = 1; j < newCount; j++) {
 							bool fl = true;
-							foreach (var cInside in this.GetNodesFrom(cc.Node).ToList()) {
+							foreach (var cInside in this.GetNodesTo(cc.Node).ToList()) {
 								ColorNode<T> nInside = new ColorNode<T> (cInside, j);
 								int numIndexInside = this.colors.IndexOf (nInside);
 								if (numIndexInside > -1) {
@@ -462,6 +467,7 @@ namespace Graphs
 							}
 							if (fl) {
 								this.colors [this.colors.IndexOf(cc)] = new ColorNode<T> (cc.Node, j);
+								break;
 							}
 						}
 					}
@@ -581,6 +587,7 @@ namespace Graphs
 				if (this.edges[i].Start.Equals(start) && this.edges[i].End.Equals(end))
 				{
 					this.edges.RemoveAt(i);
+					this.isColored = false;
 					return true;
 				}
 
@@ -589,6 +596,7 @@ namespace Graphs
 					if (this.edges[i].End.Equals(start) && this.edges[i].Start.Equals(end))
 					{
 						this.edges.RemoveAt(i);
+						this.isColored = false;
 						return true;
 					}
 				}
@@ -709,6 +717,10 @@ namespace Graphs
 			{
 				foreach (var e in this.GetEdgesFrom(node))
 				{
+					yield return e.End;
+				}
+				foreach (var e in this.GetEdgesTo(node))
+				{
 					yield return e.Start;
 				}
 			}
@@ -741,6 +753,9 @@ namespace Graphs
 		{
 			this.nodes.Clear();
 			this.edges.Clear();
+			this.colors.Clear();
+			this.colorsuser.Clear();
+			this.isColored = false;
 		}
 
 		//содержится ли вершина в графе
@@ -782,6 +797,9 @@ namespace Graphs
 					this.edges.RemoveAt(i);
 				}
 			}
+			this.colors.RemoveAll(c => c.Node.Equals(node));
+			this.colorsuser.RemoveAll(c => c.Node.Equals(node));
+			this.isColored = false;
 
 			return true;
 		}
