@@ -101,7 +101,7 @@ public class Game : MonoBehaviour {
 
         if (PlayerPrefs.HasKey("level"))
         {
-            level = Convert.ToInt32(PlayerPrefs.GetInt("level"));
+            level = PlayerPrefs.GetInt("level");
         }
         else
         {
@@ -750,8 +750,8 @@ public class Game : MonoBehaviour {
             anim.AddAnimationTo(GameObject.Find("MenuMenu"), AAnimator.TypeAnim.position, new Vector3(1.75f, -4.85f, -2));
             anim.AddAnimationTo(GameObject.Find("MenuNew"), AAnimator.TypeAnim.position, new Vector3(2.5f, -3.25f, -2));
 
-            ((LineRenderer)GameObject.Find("MenuMenu").GetComponent<LineRenderer>()).enabled = true;
-            ((LineRenderer)GameObject.Find("MenuNew").GetComponent<LineRenderer>()).enabled = true;
+            GameObject.Find("MenuMenu").GetComponent<LineRenderer>().enabled = true;
+            GameObject.Find("MenuNew").GetComponent<LineRenderer>().enabled = true;
 
             anim.AddAnimationTo(GameObject.Find("Complete"), AAnimator.TypeAnim.position, new Vector3(0, 0, 0), false, 1);
             GameObject.Find("Bonus").GetComponent<TextMesh>().text = "Bonus: " + "<color=\"red\">" + Convert.ToString(this.game.BonusForComplete) + "</color> pt";
@@ -802,9 +802,9 @@ public class Game : MonoBehaviour {
             anim.AddAnimationTo(GameObject.Find("MenuStayHere"), AAnimator.TypeAnim.position, new Vector3(4.1f, -2.85f, -2));
             anim.AddAnimationTo(GameObject.Find("MenuChangeLevel"), AAnimator.TypeAnim.position, new Vector3(5.5f, -1.2f, -2));
 
-            ((LineRenderer)GameObject.Find("MenuMenu").GetComponent<LineRenderer>()).enabled = true;
-            ((LineRenderer)GameObject.Find("MenuStayHere").GetComponent<LineRenderer>()).enabled = true;
-            ((LineRenderer)GameObject.Find("MenuChangeLevel").GetComponent<LineRenderer>()).enabled = true;
+            GameObject.Find("MenuMenu").GetComponent<LineRenderer>().enabled = true;
+            GameObject.Find("MenuStayHere").GetComponent<LineRenderer>().enabled = true;
+            GameObject.Find("MenuChangeLevel").GetComponent<LineRenderer>().enabled = true;
 
             anim.AddAnimationTo(GameObject.Find("NewLevelOpened"), AAnimator.TypeAnim.position, new Vector3(0, 0, 0), false, 1);
             GameObject.Find("MenuChangeLevel").GetComponent<TextMesh>().text = "Play " + nameLevel;
@@ -894,7 +894,7 @@ public class Game : MonoBehaviour {
                 // Velocity is eased 1% toward zero each frame, and the impulse then pushes the
                 // node toward the same target the fast mode would use.
                 body.velocity = Vector3.Lerp(body.velocity, Vector3.zero, 0.01f);
-                body.AddForce(((position-node.transform.position)), ForceMode2D.Impulse);
+                body.AddForce(position-node.transform.position, ForceMode2D.Impulse);
             }
         }
 

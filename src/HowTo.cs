@@ -25,7 +25,7 @@ public class HowTo : MonoBehaviour {
 			musicOn = true;
 		if(musicOn) {
 			AudioSource asrc = GetComponent <AudioSource>();
-			asrc.clip = (AudioClip) clipStorage[Random.Range(0,clipStorage.Length)];
+			asrc.clip = clipStorage[Random.Range(0,clipStorage.Length)];
 			asrc.Play ();
 		}
 		menuBack = GameObject.Find ("PrevTip");
@@ -40,7 +40,7 @@ public class HowTo : MonoBehaviour {
 		AudioSource asrc = GetComponent <AudioSource>();
 		// When a track ends another is picked at random, so music plays without a break.
 		if(musicOn && asrc.isPlaying == false) {
-			asrc.clip = (AudioClip) clipStorage[Random.Range(0,clipStorage.Length)];
+			asrc.clip = clipStorage[Random.Range(0,clipStorage.Length)];
 			asrc.Play ();
 		}
 	}

@@ -88,7 +88,7 @@ public class Main : MonoBehaviour {
 		// orthographicSize 5 on a 16:9 screen gives a height of 5.2 and a width of 5 * 1.778 + 0.2
 		// ≈ 9.09.
 		float screenHeight = Camera.main.orthographicSize + 0.2f;
-		float screenWidth = ((((float)Screen.width) / ((float)Screen.height)) * Camera.main.orthographicSize) + 0.2f;
+		float screenWidth = (float)Screen.width / Screen.height * Camera.main.orthographicSize + 0.2f;
 
 		GameObject tempSphere;
 		
@@ -199,7 +199,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("0", "1", "0-1");
 		GameObject edgeContainer = new GameObject ();
 		LineRenderer edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "0-1";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -208,7 +208,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("0", "2", "0-2");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "0-2";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -217,7 +217,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("0", "3", "0-3");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "0-3";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -226,7 +226,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("0", "4", "0-4");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "0-4";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -235,7 +235,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("0", "5", "0-5");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "0-5";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -244,7 +244,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("0", "6", "0-6");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "0-6";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -253,7 +253,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("1", "2", "1-2");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "1-2";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -262,7 +262,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("2", "3", "2-3");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "2-3";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -271,7 +271,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("3", "4", "3-4");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "3-4";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -280,7 +280,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("4", "5", "4-5");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "4-5";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -289,7 +289,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("5", "6", "5-6");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "5-6";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -298,7 +298,7 @@ public class Main : MonoBehaviour {
 		graph.AddEdge("6", "1", "6-1");
 		edgeContainer = new GameObject ();
 		edge = edgeContainer.AddComponent<LineRenderer> ();
-		edge.material = (Material)lineMaterial;
+		edge.material = lineMaterial;
 		edge.useWorldSpace = true;
 		edge.name = "6-1";
 		edge.SetWidth (edgeWidth, edgeWidth);
@@ -454,7 +454,7 @@ public class Main : MonoBehaviour {
                 po.x = valuePair.Value.x * damping;
                 po.y = valuePair.Value.y * damping;
                 
-                rigidbody.AddForce((Vector2)po, ForceMode2D.Impulse);
+                rigidbody.AddForce(po, ForceMode2D.Impulse);
             }
 		}
 
@@ -510,7 +510,7 @@ public class Main : MonoBehaviour {
 			      
             // The pull grows with the gap between label and circle, because it uses the raw
             // difference and ForceMode2D.Force.
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
@@ -544,7 +544,7 @@ public class Main : MonoBehaviour {
 				cirkelPosition.x = 0f; // Forceer de a mount
 			}
 			      
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
@@ -574,7 +574,7 @@ public class Main : MonoBehaviour {
 				cirkelPosition.x = 0f; // Forceer de a mount
 			}
 			      
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
@@ -604,7 +604,7 @@ public class Main : MonoBehaviour {
 				cirkelPosition.x = 0f; // Forceer de a mount
 			}
 			      
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
@@ -634,7 +634,7 @@ public class Main : MonoBehaviour {
 				cirkelPosition.x = 0f; // Forceer de a mount
 			}
 			      
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
@@ -665,7 +665,7 @@ public class Main : MonoBehaviour {
 				cirkelPosition.x = 0f; // Forceer de a mount
 			}
 			      
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
@@ -696,7 +696,7 @@ public class Main : MonoBehaviour {
 				cirkelPosition.x = -2f; // Forceer de a mount
 			}
 			      
-            MenuBody.AddForce((Vector2)(-MenuLine.transform.position + cirkelPosition), ForceMode2D.Force);
+            MenuBody.AddForce(-MenuLine.transform.position + cirkelPosition, ForceMode2D.Force);
 			
 			
 
