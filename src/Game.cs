@@ -269,7 +269,7 @@ public class Game : MonoBehaviour {
         {            
             // Prepared levels from the queue are served only while the total bonus is under 10.
             // After that, level 0 generates random graphs too.
-            if (games.Count > 0 && bonusTotal < 10)
+            if (games.Count > 0 && bonusTotal < Main.bonusMedium)
             {
                 game = games.Dequeue();
                 graph = game.graph;
@@ -690,23 +690,23 @@ public class Game : MonoBehaviour {
         // Points are added only while the total is below the cap of the level being played.
         // Replaying an easier level after passing its threshold earns nothing, and level 4 earns
         // points only once the total reaches 1500.
-        if (level == 0 && bonusTotal < 10)
+        if (level == 0 && bonusTotal < Main.bonusMedium)
         {
             bonusTotal += this.game.BonusForComplete;
         }
-        else if (level == 1 && bonusTotal < 200)
+        else if (level == 1 && bonusTotal < Main.bonusHard)
         {
             bonusTotal += this.game.BonusForComplete;
         }
-        else if (level == 2 && bonusTotal < 600)
+        else if (level == 2 && bonusTotal < Main.bonusReallyHard)
         {
             bonusTotal += this.game.BonusForComplete;
         }
-        else if (level == 3 && bonusTotal < 1500)
+        else if (level == 3 && bonusTotal < Main.bonusLife)
         {
             bonusTotal += this.game.BonusForComplete;
         }
-        else if (level == 4 && bonusTotal >= 1500)
+        else if (level == 4 && bonusTotal >= Main.bonusLife)
         {
             bonusTotal += this.game.BonusForComplete;    
         }
@@ -723,22 +723,22 @@ public class Game : MonoBehaviour {
         Boolean needChangeLevel = false;
         // The unlock screen appears only when this completion crosses the threshold on the
         // matching level. For example, moving from 195 to 203 on level 1 opens "Hard".
-        if (prevbonusTotal < 10 && bonusTotal >= 10 && level == 0)
+        if (prevbonusTotal < Main.bonusMedium && bonusTotal >= Main.bonusMedium && level == 0)
         {
             nameLevel = "Medium";
             needChangeLevel = true;
         }
-        else if (prevbonusTotal < 200 && bonusTotal >= 200 && level == 1)
+        else if (prevbonusTotal < Main.bonusHard && bonusTotal >= Main.bonusHard && level == 1)
         {
             nameLevel = "Hard";
             needChangeLevel = true;
         }
-        else if (prevbonusTotal < 600 && bonusTotal >= 600 && level == 2)
+        else if (prevbonusTotal < Main.bonusReallyHard && bonusTotal >= Main.bonusReallyHard && level == 2)
         {
             nameLevel = "Really Hard";
             needChangeLevel = true;
         }
-        else if (prevbonusTotal < 1500 && bonusTotal >= 1500 && level == 3)
+        else if (prevbonusTotal < Main.bonusLife && bonusTotal >= Main.bonusLife && level == 3)
         {
             nameLevel = "Life";
             needChangeLevel = true;
@@ -761,28 +761,28 @@ public class Game : MonoBehaviour {
 
             // This picks the next threshold to display. 1000000 stands for "no further level", and
             // the check below relies on it being above 1500.
-            if (bonusTotal < 10)
+            if (bonusTotal < Main.bonusMedium)
             {
-                addBonus = 10;                
+                addBonus = Main.bonusMedium;                
             }
-            else if (bonusTotal < 200)
+            else if (bonusTotal < Main.bonusHard)
             {
-                addBonus = 200;
+                addBonus = Main.bonusHard;
             }
-            else if (bonusTotal < 600)
+            else if (bonusTotal < Main.bonusReallyHard)
             {                
-                addBonus = 600;
+                addBonus = Main.bonusReallyHard;
             }
-            else if (bonusTotal < 1500)
+            else if (bonusTotal < Main.bonusLife)
             {                
-                addBonus = 1500;
+                addBonus = Main.bonusLife;
             }
             else
             {
                 addBonus = 1000000;
             }
 
-            if (addBonus <= 1500)
+            if (addBonus <= Main.bonusLife)
             {
                 GameObject.Find("NextLevelIn").GetComponent<TextMesh>().text = "Next level in: " + "<color=\"red\">" + Convert.ToString(addBonus) + "</color> pt";
             }

@@ -48,10 +48,10 @@ public class GraphNode : MonoBehaviour {
 			// Levels 0, 1 and 6 are always open; 2 to 5 unlock at 10, 200, 600 and 1500 bonus
 			// points.
 			if(name == "1" || name == "0" || name == "6") canbeplay = true;
-			if(name == "2" && main.bonusTotal >= 10) canbeplay = true;
-			else if(name == "3" && main.bonusTotal >= 200) canbeplay = true;
-			else if(name == "4" && main.bonusTotal >= 600) canbeplay = true;
-			else if(name == "5" && main.bonusTotal >= 1500) canbeplay = true;
+			if(name == "2" && main.bonusTotal >= Main.bonusMedium) canbeplay = true;
+			else if(name == "3" && main.bonusTotal >= Main.bonusHard) canbeplay = true;
+			else if(name == "4" && main.bonusTotal >= Main.bonusReallyHard) canbeplay = true;
+			else if(name == "5" && main.bonusTotal >= Main.bonusLife) canbeplay = true;
 			
 			AudioSource[] asrc = GetComponents<AudioSource>();
 			if(canbeplay) {

@@ -35,25 +35,25 @@ public class MenuSelect : MonoBehaviour
 			PlayerPrefs.Save ();
 			Application.LoadLevel("GamePlay"); //переход на сцену с игрой для легкого уровня
 		}else if(name == "MenuMedium"){
-			if(main.bonusTotal >= 10){
+			if(main.bonusTotal >= Main.bonusMedium){
 				PlayerPrefs.SetInt("level",1);
 				PlayerPrefs.Save ();
 				Application.LoadLevel("GamePlay"); //переход на сцену с игрой для среднего уровня
 			}
 		}else if(name == "MenuHard"){
-			if(main.bonusTotal >= 200){
+			if(main.bonusTotal >= Main.bonusHard){
 				PlayerPrefs.SetInt("level",2);
 				PlayerPrefs.Save ();
 				Application.LoadLevel("GamePlay"); //переход на сцену с игрой для тяжелого уровня
 			}
 		}else if(name == "MenuReallyHard"){
-			if(main.bonusTotal >= 600){
+			if(main.bonusTotal >= Main.bonusReallyHard){
 				PlayerPrefs.SetInt("level",3);
 				PlayerPrefs.Save ();
 				Application.LoadLevel("GamePlay"); //переход на сцену с игрой для простотутакиобалдеть какого тяжелого уровня
 			}
 		}else if(name == "MenuLife"){
-			if(main.bonusTotal >= 1500){
+			if(main.bonusTotal >= Main.bonusLife){
 				PlayerPrefs.SetInt("level",4);
 				PlayerPrefs.Save ();
 				Application.LoadLevel("GamePlay"); //переход на сцену с игрой для нечеловеческого уровня

@@ -65,19 +65,19 @@ public class SettingsMain : MonoBehaviour
 
 		float NextLevelUser = 0;
 
-		if (bonusTotal < 10) {
-			NextLevelUser = 10; //средний уровень
-		} else if (bonusTotal < 200) {
-			NextLevelUser = 200; // сложный
-		} else if (bonusTotal < 600) {
-			NextLevelUser = 600; // хардкор
-		} else if (bonusTotal < 1500) {
-			NextLevelUser = 1500; //ультрахардкор
+		if (bonusTotal < Main.bonusMedium) {
+			NextLevelUser = Main.bonusMedium; //средний уровень
+		} else if (bonusTotal < Main.bonusHard) {
+			NextLevelUser = Main.bonusHard; // сложный
+		} else if (bonusTotal < Main.bonusReallyHard) {
+			NextLevelUser = Main.bonusReallyHard; // хардкор
+		} else if (bonusTotal < Main.bonusLife) {
+			NextLevelUser = Main.bonusLife; //ультрахардкор
 		} else {
 			NextLevelUser = 1000000; //всо бесконечность
 		}
 
-		if (NextLevelUser <= 1500) {
+		if (NextLevelUser <= Main.bonusLife) {
 			GameObject.Find ("NextLevel").GetComponent<TextMesh> ().text = "Next level: <color=\"red\">" + Convert.ToString (NextLevelUser) + "</color> pt";
 		} else {
 			GameObject.Find ("NextLevel").GetComponent<TextMesh> ().text = "All opened";
