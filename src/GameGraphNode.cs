@@ -38,9 +38,9 @@ public class GameGraphNode : MonoBehaviour {
 		main.MaybeNeedHideMenu();		
 		// Every other node drops back to normal scale, so only one node looks selected at a time.
 		foreach(string name in main.graph.Nodes) {
-			GameObject tmpobj = GameObject.Find(name);
+			GameObject node = GameObject.Find(name);
 			if(gameObject.name != name)
-				tmpobj.transform.localScale = new Vector3(1,1,1);
+				node.transform.localScale = new Vector3(1,1,1);
 		}
 	}
 }

@@ -35,13 +35,13 @@ public class GraphNode : MonoBehaviour {
 			
 		foreach(string name in main.graph.Nodes) {
 			// main.Menus must hold an entry for every name in graph.Nodes, or this lookup throws.
-			GameObject tmp = main.Menus[name];
-			GameObject tmpobj = GameObject.Find(name);
+			GameObject menu = main.Menus[name];
+			GameObject node = GameObject.Find(name);
 			if (gameObject.name == name)
-				tmp.SetActive(true);
+				menu.SetActive(true);
 			else {
-				tmp.SetActive(false);
-				tmpobj.transform.localScale = new Vector3(1, 1, 1);
+				menu.SetActive(false);
+				node.transform.localScale = new Vector3(1, 1, 1);
 					
 			}
 			bool canbeplay = false;
@@ -55,9 +55,9 @@ public class GraphNode : MonoBehaviour {
 			
 			AudioSource[] asrc = GetComponents<AudioSource>();
 			if(canbeplay) {
-				tmpobj.GetComponent<SpriteRenderer>().color = main.coloractive;
-				tmp.GetComponent<TextMesh>().color = main.coloractive;
-				tmp.GetComponent<LineRenderer>().SetColors(Color.black, Color.red);
+				node.GetComponent<SpriteRenderer>().color = main.coloractive;
+				menu.GetComponent<TextMesh>().color = main.coloractive;
+				menu.GetComponent<LineRenderer>().SetColors(Color.black, Color.red);
 				// Only the pressed node plays a sound: asrc[0] when its level is open, asrc[1]
 				// when locked.
 				if(gameObject.name == name && main.soundOn) asrc[0].Play ();

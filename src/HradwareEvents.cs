@@ -18,18 +18,18 @@ public class HradwareEvents : MonoBehaviour {
 			
 			// Back quits from the start screen and returns to it from any other listed scene.
 			if(Input.GetKeyDown(KeyCode.Escape)) { 
-				string tmps = Application.loadedLevelName;
-				if(tmps == "StartScene") {
+				string scene = Application.loadedLevelName;
+				if(scene == "StartScene") {
 					Application.Quit();
-				} else if(tmps == "GamePlay" || tmps == "HowTo" || tmps == "Settings") {
+				} else if(scene == "GamePlay" || scene == "HowTo" || scene == "Settings") {
 					Application.LoadLevel("StartScene");
 				}
 			} else if(Input.GetKeyDown(KeyCode.Menu)) { 
-				string tmps = Application.loadedLevelName;
-				if(tmps == "GamePlay") {
+				string scene = Application.loadedLevelName;
+				if(scene == "GamePlay") {
 					Game main = GameObject.Find ("Main Camera").GetComponent<Game>();
 					main.HardwareMenuClick();
-				} else if(tmps == "HowTo" || tmps == "Settings") {
+				} else if(scene == "HowTo" || scene == "Settings") {
 					Application.LoadLevel("StartScene");
 				}
 			}
