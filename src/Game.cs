@@ -854,8 +854,7 @@ public class Game : MonoBehaviour {
 
         if (fast_force && !removeslowly) {
             foreach(var i in delta) {
-                var name = i.Key;
-                var node = GameObject.Find(name);
+                var node = GameObject.Find(i.Key);
                 // The node being dragged is left alone so that it follows the finger.
                 if(i.Key == dragObject) continue;
             
@@ -875,8 +874,7 @@ public class Game : MonoBehaviour {
             }
         } else {
             foreach(var i in delta) {
-                var name = i.Key;
-                var node = GameObject.Find(name);
+                var node = GameObject.Find(i.Key);
                 if(i.Key == dragObject) continue;
             
                 Vector3 position = new Vector3();

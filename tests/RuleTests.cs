@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and error paths the jobs rest on.
+/// The rules and error paths that play rests on.
 /// </summary>
 public class RuleTests : Harness {
 	static Graph<string, string> Build(int count, params string[] edges) {

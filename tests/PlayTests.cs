@@ -7,9 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job the game offers (../shared/JOBS.md), run as the player runs it.
+/// One test for each thing the game offers, run as the player runs it.
 /// </summary>
-public class JobTests : Harness {
+public class PlayTests : Harness {
 	static readonly string[] circles = { "0", "1", "2", "3", "4", "5", "6" };
 
 	[Fact]
