@@ -377,8 +377,7 @@ public class Main : MonoBehaviour {
                 rigidbody.velocity = Vector3.zero;
                 rigidbody.angularVelocity = 0f;
                 
-                Vector3 po;
-                po = new Vector3();
+                Vector3 po = new Vector3();
                 
 			    // A node is only skipped when both components are NaN. A single NaN component
 			    // still reaches the position.
@@ -447,8 +446,7 @@ public class Main : MonoBehaviour {
                 rigidbody.velocity = Vector3.zero;
                 rigidbody.angularVelocity = 0f;
                 
-                Vector3 po;
-                po = new Vector3();
+                Vector3 po = new Vector3();
                 // Here the force is applied as a damped impulse through physics, unlike the fast
                 // mode, which sets positions directly.
                 po.x = valuePair.Value.x * damping;
