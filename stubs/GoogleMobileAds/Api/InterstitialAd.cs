@@ -6,12 +6,10 @@ namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
     {
-        private readonly string adUnitId;
         private bool loaded;
 
         public InterstitialAd(string adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
 
         public void LoadAd(AdRequest request)
